@@ -7,6 +7,8 @@ using UnityEngine.UI;
 public class Game : MonoBehaviour
 {   
 	public static Game Instance;
+	// No game runs before EnterGame: TurnBased neither steps nor saves at the loading screen.
+	public const GameState GAME_NONE = GameState.GameState_LoadUI;
 	 [SerializeField] 	private LoadUI loadui;
 	 [SerializeField]	private FuncUI funcUI;
 	 [SerializeField]	private JiuHuiUI jiuhuiUI;

@@ -10,6 +10,7 @@ using DG.Tweening;
 public class NetWorkTime : MonoBehaviour
 {
     public NetWorkTimeDel onNetWorkTimeDelCallBack;
+    [SerializeField]
     private string[] timeUrls = new string[] { "https://www.baidu.com",
                         "https://blog.csdn.net", "https://www.jianshu.com",
                         "https://github.com","https://www.sohu.com" };
