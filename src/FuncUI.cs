@@ -128,6 +128,33 @@ public class FuncUI : MonoBehaviour, IUIManager
         scroViewList.SpaceRow = 15;
         scroViewList.onUpdateDelegate = OnUpdateCellInfo;
         scroViewList.onClickDelegate = HuoJiaCick;
+
+        buycellBtn.onClick.AddListener(BuyCellClick);
+    }
+
+    /// <summary>
+    /// Shows the purchase choices, one button per entry; a choice opens the activation-code screen
+    /// for it.
+    /// </summary>
+    public void BuyCellClick()
+    {
+        PopBoxInfo info = new PopBoxInfo(LgManager.GetLgById(64));
+        for (int i = 0; i < PopBoxInfo.btnSize; i++)
+        {
+            BuyCellInfo cell = LgManager.GetBuyCellInfo(i);
+            info.btnTitle[i] = string.Format(cell.title, cell.num);
+        }
+        info.onClickEvent = BuyCellBoxClick;
+        Game.Instance.PopBox.Show(info);
+    }
+
+    int BuyCellBoxClick(int type)
+    {
+        if (0 <= type)
+        {
+            Game.Instance.RemoveadsUI.Show(LgManager.GetBuyCellInfo(type), type);
+        }
+        return 0;
     }
 
     public void UpdateDoubleJiaSuState()

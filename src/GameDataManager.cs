@@ -954,7 +954,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
         ChengJiuM.InitInfo();
         persioninfo.money = new BigInteger("52025", 10);
 
-		persioninfo.zhuanshi = 999999999;
+		persioninfo.zhuanshi = 0;
 		persioninfo.zsProtected = GlobaleData.GetDateKey(persioninfo.zhuanshi, 0);
 
         persioninfo.ckSpace = 800;

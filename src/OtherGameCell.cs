@@ -63,5 +63,6 @@ public class OtherGameCell : MonoBehaviour
         {
             url = url_tap;
         }
+        Application.OpenURL(url);
     }
 }
