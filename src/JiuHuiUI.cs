@@ -166,9 +166,10 @@ public class JiuHuiUI : MonoBehaviour , IUIManager
         }
         else if( type == 1 )
         {
-            // A factor of 1.0 starts the event at its full duration. Unlike the ad path, this path
-            // does not deduct the cost here.
+            // A factor of 1.0 starts the event at its full duration. The cost is paid as on the ad
+            // path.
             Game.GameDataManager.BeginJiuHuiEvent(1.0f);
+            Game.GameDataManager.AddMoney(-Game.GameDataManager.GetJiuHuiCost());
             UpdateInfo();
         }
 
