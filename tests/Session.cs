@@ -15,6 +15,10 @@ public sealed class TimeSource : IDisposable
     readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
     readonly TimeSpan offset;
 
+    /// <summary>While set, every request gets a server error.</summary>
+    public bool Down;
+    public int Requests;
+
     public TimeSource(TimeSpan offset)
     {
         this.offset = offset;
@@ -41,7 +45,8 @@ public sealed class TimeSource : IDisposable
                         if (n == 0) break;
                         request += Encoding.ASCII.GetString(buffer, 0, n);
                     }
-                    string reply = "HTTP/1.1 200 OK\r\nDate: " + (DateTime.UtcNow + offset).ToString("r")
+                    Requests++;
+                    string reply = (Down ? "HTTP/1.1 500 Error" : "HTTP/1.1 200 OK") + "\r\nDate: " + (DateTime.UtcNow + offset).ToString("r")
                         + "\r\nContent-Length: 0\r\nConnection: close\r\n\r\n";
                     stream.Write(Encoding.ASCII.GetBytes(reply));
                 }
@@ -63,7 +68,7 @@ public sealed class Session : IDisposable
         return Path.Combine(Path.GetTempPath(), "supermarket-test-" + Guid.NewGuid().ToString("N"));
     }
 
-    readonly TimeSource time;
+    public readonly TimeSource Time;
     readonly StringWriter output = new StringWriter();
     readonly Player player;
     public readonly string Dir;
@@ -71,11 +76,12 @@ public sealed class Session : IDisposable
 
     /// <param name="enter">wait for the loading screen and enter the game</param>
     /// <param name="hoursAway">the time source runs this many hours ahead</param>
-    public Session(string dir = null, bool enter = true, double hoursAway = 0, string timeUrl = null)
+    /// <param name="timeDown">the time source answers with errors</param>
+    public Session(string dir = null, bool enter = true, double hoursAway = 0, bool timeDown = false)
     {
         Dir = dir ?? NewDir();
-        time = new TimeSource(TimeSpan.FromHours(hoursAway));
-        Root = Scene.Build(Dir, timeUrl ?? time.Url);
+        Time = new TimeSource(TimeSpan.FromHours(hoursAway)) { Down = timeDown };
+        Root = Scene.Build(Dir, Time.Url);
         player = new Player(Root, output);
         Engine.Step(Player.FrameTime);
         if (enter)
@@ -86,6 +92,60 @@ public sealed class Session : IDisposable
 
     public static GameDataManager Data { get { return Game.GameDataManager; } }
 
+    public static string Money { get { return Data.GetPersionMoney().ToString(); } }
+
+    /// <summary>The shelf cell N of the main screen's list, as a quoted path.</summary>
+    public static string Shelf(int n)
+    {
+        return "\"funcUI/Scroll View/content/#" + n + "\"";
+    }
+
+    /// <summary>The goods cell N of the warehouse list, as a quoted path.</summary>
+    public static string Goods(int n)
+    {
+        return "\"goodsmanagerUI/Scroll View/content/#" + n + "\"";
+    }
+
+    /// <summary>Unlocks shelf 0 and puts the first goods of the warehouse on it.</summary>
+    public void StockFirstShelf()
+    {
+        Do("call " + Shelf(0) + " ClickEvent -1", "call " + Shelf(0) + " ClickEvent 3",
+            "call " + Goods(0) + " ClickEvent 0", "call popBox BtnClickEvent 0");
+    }
+
+    public bool Active(string path)
+    {
+        return Scene.Child(Root, path).activeInHierarchy;
+    }
+
+    /// <summary>Plays about S seconds as a player who closes every box that pops up.</summary>
+    public void Play(int seconds)
+    {
+        for (int t = 0; t < seconds; t += 5)
+        {
+            Do("wait 5");
+            if (Active("signinUI")) Do("call signinUI CloseClick");
+            if (Active("popBox")) Do("call popBox BtnClickEvent -1");
+        }
+    }
+
+    /// <summary>Everything the game logs to standard error while the commands run.</summary>
+    public string Log(params string[] lines)
+    {
+        TextWriter old = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            Do(lines);
+        }
+        finally
+        {
+            Console.SetError(old);
+        }
+        return log.ToString();
+    }
+
     /// <summary>Runs host commands and returns what they printed.</summary>
     public string Do(params string[] lines)
     {
@@ -95,11 +155,13 @@ public sealed class Session : IDisposable
             player.Execute(line);
         }
         Assert.Empty(Engine.Errors);
+        Assert.DoesNotContain("no object at", output.ToString());
+        Assert.DoesNotContain("no method", output.ToString());
         return output.ToString();
     }
 
     public void Dispose()
     {
-        time.Dispose();
+        Time.Dispose();
     }
 }
