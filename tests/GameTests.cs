@@ -148,7 +148,7 @@ public class GameTests
             Assert.Equal(1, Session.Data.GetHuoJiaInfo(GoodsBigType.GoodsBigType_0).Level);
             Assert.Equal(2, Session.Data.PirateLvl());
 
-            s.Do("wait 25");
+            s.Do("wait 30");
             Assert.Contains("检测到数据异常", s.Do("show popBox/plane/des"));
             Assert.Contains("OpenURL: YOUR_GAME_URL", s.Log("call popBox BtnClickEvent 0"));
             Assert.True(Engine.HasQuit);

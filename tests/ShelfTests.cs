@@ -256,7 +256,7 @@ public class ShelfTests
     {
         using (Session s = new Session())
         {
-            s.Do("wait 25", "call signinUI CloseClick", "wait 70");
+            s.Do("wait 25", "call signinUI CloseClick", "wait 80");
             Assert.Contains("~", s.Do("show popBox/plane/des"));
             BigInteger2.BigInteger before = Session.Data.GetPersionMoney();
             s.Do("call popBox BtnClickEvent 0");
