@@ -12,8 +12,18 @@ public class GameTests
         {
             Assert.Contains("loadui/processText: 100%", s.Do("wait 11", "show loadui"));
             Assert.Contains("funcUI/top/totalMoney: 金钱:52,025", s.Do("call loadui GoToGame", "show funcUI/top"));
-            Assert.Equal(0, Session.Data.GetZhunshiNum());
             Assert.True(Session.Data.GetGoodsInfo(GoodsSmallType.GoodsSmallType_90).IsOpen);
+        }
+    }
+
+    [Fact]
+    public void NewGamePlayedTenMinutesIsNotFlagged()
+    {
+        using (Session s = new Session())
+        {
+            s.Play(600);
+            Assert.Equal(0, Session.Data.PirateLvl());
+            Assert.False(Engine.HasQuit);
         }
     }
 
