@@ -47,12 +47,7 @@ public class GameTests
     [Fact]
     public void SaveLoadsOnNextStartAndChangedSaveIsRefused()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
-        {
-            s.StockFirstShelf();
-            s.Do("quit");
-        }
+        string dir = Session.Saved(s => s.StockFirstShelf());
         using (Session s = new Session(dir))
         {
             Assert.True(Session.Data.GetHuoJiaInfo(GoodsBigType.GoodsBigType_0).IsOpen);
@@ -70,12 +65,7 @@ public class GameTests
     [Fact]
     public void OfflineEarningsBoxPaysTheProfitAgainWithItsAd()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
-        {
-            s.StockFirstShelf();
-            s.Do("quit");
-        }
+        string dir = Session.Saved(s => s.StockFirstShelf());
         using (Session s = new Session(dir, hoursAway: 1))
         {
             Assert.InRange(Session.Data.OffLineTime, 3500, 3600);
@@ -91,11 +81,7 @@ public class GameTests
     [Fact]
     public void OfflineTimeIsCappedAtTwoDays()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
-        {
-            s.Do("quit");
-        }
+        string dir = Session.Saved();
         using (Session s = new Session(dir, hoursAway: 24 * 5))
         {
             Assert.Equal(2 * 24 * 3600, Session.Data.OffLineTime);
@@ -144,12 +130,7 @@ public class GameTests
     [Fact]
     public void ChangedProtectedValuesAreResetAndFlaggedAndTheWarningQuits()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
-        {
-            s.StockFirstShelf();
-            s.Do("quit");
-        }
+        string dir = Session.Saved(s => s.StockFirstShelf());
         SaveFile.Edit(dir, "zs", 5000);
         SaveFile.Edit(dir, "hjlvl", 9);
         using (Session s = new Session(dir))
@@ -168,12 +149,7 @@ public class GameTests
     [Fact]
     public void ProtectedValuesWithTheirKeysLoad()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
-        {
-            s.StockFirstShelf();
-            s.Do("quit");
-        }
+        string dir = Session.Saved(s => s.StockFirstShelf());
         SaveFile.Edit(dir, "zs", 5000);
         SaveFile.Edit(dir, "zsp", GlobaleData.GetDateKey(5000, 0));
         SaveFile.Edit(dir, "hjlvl", 9);

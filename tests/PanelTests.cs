@@ -26,14 +26,12 @@ public class PanelTests
     [Fact]
     public void CarsAndBeachesGiveFameAndDuBoOpens()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
+        string dir = Session.Saved(s =>
         {
             s.Do("call funcUI ClickFunc 2", "call zichanUI/listContent/car/Panel/#0 ClickEvent", "call popBox BtnClickEvent 0");
             Assert.Contains("金钱不足", s.Do("show logTextUI"));
             Assert.False(Session.Data.IsGetCar(0));
-            s.Do("quit");
-        }
+        });
         SaveFile.Edit(dir, "money", 16000000);
         using (Session s = new Session(dir))
         {
@@ -101,13 +99,11 @@ public class PanelTests
     [Fact]
     public void GemShopSellsTimedAndPermanentBuffs()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
+        string dir = Session.Saved(s =>
         {
             s.Do("call funcUI OtherClick", "call otherUI/cellsPlane/#0 ClickEvent");
             Assert.Contains("钻石不足", s.Do("show logTextUI"));
-            s.Do("quit");
-        }
+        });
         SaveFile.Edit(dir, "zs", 310);
         SaveFile.Edit(dir, "zsp", GlobaleData.GetDateKey(310, 0));
         using (Session s = new Session(dir))

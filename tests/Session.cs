@@ -146,6 +146,18 @@ public sealed class Session : IDisposable
         return log.ToString();
     }
 
+    /// <summary>A new data folder holding the save of a new game played by PLAY, then quit.</summary>
+    public static string Saved(Action<Session> play = null)
+    {
+        string dir = NewDir();
+        using (Session s = new Session(dir))
+        {
+            play?.Invoke(s);
+            s.Do("quit");
+        }
+        return dir;
+    }
+
     /// <summary>Runs host commands and returns what they printed.</summary>
     public string Do(params string[] lines)
     {

@@ -67,16 +67,14 @@ public class ShelfTests
     [Fact]
     public void NormalUpgradeRunsItsFullTimeAndNeedsMoney()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
+        string dir = Session.Saved(s =>
         {
             s.StockFirstShelf();
             s.Do("call " + Session.Shelf(0) + " ClickEvent 0", "call popBox BtnClickEvent 1", "wait 50");
             Assert.Equal(1, Shelf0.Level);
             s.Do("wait 11");
             Assert.Equal(2, Shelf0.Level);
-            s.Do("quit");
-        }
+        });
         SaveFile.Edit(dir, "money", 300);
         using (Session s = new Session(dir))
         {
@@ -89,14 +87,12 @@ public class ShelfTests
     [Fact]
     public void OneClickUpgradeFromLevelThree()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
+        string dir = Session.Saved(s =>
         {
             s.StockFirstShelf();
             s.Do("call " + Session.Shelf(1) + " ClickEvent -1");
             Assert.False(s.Active("funcUI/yijiansjBtn"));
-            s.Do("quit");
-        }
+        });
         SaveFile.Edit(dir, "lvl", 3);
         using (Session s = new Session(dir))
         {
@@ -111,12 +107,11 @@ public class ShelfTests
     /// <summary>Writes a save that meets the first target except for the named requirement.</summary>
     static string FirstTargetSave(string missing)
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
+        string dir = Session.Saved(s =>
         {
             s.StockFirstShelf();
-            s.Do("call " + Session.Shelf(1) + " ClickEvent -1", "quit");
-        }
+            s.Do("call " + Session.Shelf(1) + " ClickEvent -1");
+        });
         string xml = SaveFile.Read(dir);
         foreach (int type in new[] { 0, 1 })
         {
@@ -177,12 +172,7 @@ public class ShelfTests
     [Fact]
     public void ReliefFundOnlyAtFiveThousandOrLess()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
-        {
-            Assert.False(s.Active("funcUI/jiujibtn"));
-            s.Do("quit");
-        }
+        string dir = Session.Saved(s => Assert.False(s.Active("funcUI/jiujibtn")));
         SaveFile.Edit(dir, "money", 5000);
         using (Session s = new Session(dir))
         {
@@ -197,8 +187,7 @@ public class ShelfTests
     [Fact]
     public void SignInOnceADayWithAndWithoutAd()
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
+        string dir = Session.Saved(s =>
         {
             s.Do("wait 25");
             Assert.Contains("signinUI/moenyNode/text: 2,080", s.Do("show signinUI"));
@@ -209,8 +198,7 @@ public class ShelfTests
             s.Do("call funcUI SignInClick", "wait 1");
             Assert.False(s.Active("signinUI"));
             Assert.False(s.Active("funcUI/signinbtn"));
-            s.Do("quit");
-        }
+        });
         SaveFile.Edit(dir, "sign", 0);
         using (Session s = new Session(dir))
         {

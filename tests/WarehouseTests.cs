@@ -19,11 +19,7 @@ public class WarehouseTests
     /// <summary>A finished game saved with the given gems, money and warehouse space.</summary>
     static string SaveWith(int gems, long money, long space)
     {
-        string dir = Session.NewDir();
-        using (Session s = new Session(dir))
-        {
-            s.Do("quit");
-        }
+        string dir = Session.Saved();
         SaveFile.Edit(dir, "zs", gems);
         SaveFile.Edit(dir, "zsp", GlobaleData.GetDateKey(gems, 0));
         SaveFile.Edit(dir, "money", money);
