@@ -136,24 +136,27 @@ public class Player
         return target;
     }
 
-    /// <summary>The longest run of leading words that names an object is the path (names may hold spaces).</summary>
-    int PathLength(List<string> words, int keep)
+    /// <summary>
+    /// Selects the object named by the longest run of leading words (names may hold spaces), keeping at
+    /// least one word after it; n is that run's length.
+    /// </summary>
+    GameObject SelectLeading(List<string> words, out int n)
     {
-        for (int n = words.Count - keep; 0 < n; n--)
+        for (n = Math.Max(1, words.Count - 1); 1 < n; n--)
         {
             if (Scene.Child(root, string.Join(" ", words.Take(n))) != null)
             {
-                return n;
+                break;
             }
         }
-        return 1;
+        GameObject target = Select(string.Join(" ", words.Take(n)));
+        return words.Count <= n ? null : target;
     }
 
     void Call(List<string> words)
     {
-        int n = PathLength(words, 1);
-        GameObject target = Select(string.Join(" ", words.Take(n)));
-        if (target == null || words.Count <= n)
+        GameObject target = SelectLeading(words, out int n);
+        if (target == null)
         {
             return;
         }
@@ -184,9 +187,8 @@ public class Player
 
     void Set(List<string> words)
     {
-        int n = PathLength(words, 1);
-        GameObject target = Select(string.Join(" ", words.Take(n)));
-        if (target == null || words.Count <= n)
+        GameObject target = SelectLeading(words, out int n);
+        if (target == null)
         {
             return;
         }
@@ -233,6 +235,8 @@ public class Player
                 output.WriteLine(path + ": " + value.Replace("\n", " | "));
             }
         }
+        List<string> names = Enumerable.Range(0, node.childCount).Select(i => node.GetChild(i).gameObject.name).ToList();
+        Dictionary<string, int> counts = names.GroupBy(x => x).ToDictionary(g => g.Key, g => g.Count());
         for (int i = 0; i < node.childCount; i++)
         {
             Transform child = node.GetChild(i);
@@ -240,9 +244,7 @@ public class Player
             {
                 continue;
             }
-            string name = child.gameObject.name;
-            bool shared = Enumerable.Range(0, node.childCount).Count(k => node.GetChild(k).gameObject.name == name) > 1;
-            string part = shared ? "#" + i : name;
+            string part = 1 < counts[names[i]] ? "#" + i : names[i];
             ShowTree(child, path == string.Empty ? part : path + "/" + part);
         }
     }
