@@ -31,6 +31,10 @@ public static class Scene
                 .SetValue(networktime, new[] { timeUrl });
         }
 
+        // The settings' code tool (hidden until asked for) and the box's number picker, as the scene nests them.
+        Nest(root, "setUI/cdkNode", "cdkInputfield", "cdkText").SetActive(false);
+        Nest(root, "popBox/numNode", "numText", "numslider");
+
         // GoodsManagerUI.Init counts the category toggles it finds, so they are in the scene first.
         Transform classes = Child(root, "goodsmanagerUI/classesRootNode").transform;
         for (int i = 0; i < 5; i++)
@@ -38,6 +42,17 @@ public static class Scene
             classes.Find("t" + i);
         }
         return root;
+    }
+
+    /// <summary>Moves the siblings NAMES of the object at PATH inside it; returns that object.</summary>
+    static GameObject Nest(GameObject root, string path, params string[] names)
+    {
+        GameObject node = Child(root, path);
+        foreach (string name in names)
+        {
+            node.transform.parent.Find(name).SetParent(node.transform, false);
+        }
+        return node;
     }
 
     /// <summary>

@@ -202,6 +202,7 @@ public class ZiChanUI : MonoBehaviour,IUIManager {
                 UpdateShatanInfo();
             }
             Game.GameDataManager.AddShengWang(swbuuff);
+            UpdateSWInfo();
         }
         else
         {

@@ -40,6 +40,7 @@ public class PanelTests
             Assert.Equal(350, Session.Data.PersonShengWang);
             s.Do("call zichanUI/listContent/shatan/Panel/#0 ClickEvent", "call popBox BtnClickEvent 0");
             Assert.Equal(850, Session.Data.PersonShengWang);
+            Assert.Contains("swtext: 声望:850", s.Do("show zichanUI"));
             Assert.Equal("1000000", Session.Money);
             string shown = s.Do("show zichanUI");
             Assert.Contains("豪车:1/8", shown);
@@ -88,11 +89,14 @@ public class PanelTests
     {
         using (Session s = new Session())
         {
-            Assert.Contains("setUI/version: 1.0.0", s.Do("call funcUI ClickFunc 5", "show setUI"));
-            s.Do("set setUI/cdkInputfield cdk123", "call setUI CDKSureClick");
-            Assert.Contains("setUI/cdkText: error", s.Do("show setUI"));
-            s.Do("set setUI/cdkInputfield cdk12345678", "call setUI CDKSureClick");
-            Assert.Contains("setUI/cdkText: 激活码无效", s.Do("show setUI"));
+            string shown = s.Do("call funcUI ClickFunc 5", "show setUI");
+            Assert.Contains("setUI/version: 1.0.0", shown);
+            Assert.DoesNotContain("cdk", shown);
+            s.Do("call funcUI EditNameClick", "set inputUI/plane/inputNode/InputField cdkxl", "call inputUI BtnClickEvent 1");
+            s.Do("set setUI/cdkNode/cdkInputfield cdk123", "call setUI CDKSureClick");
+            Assert.Contains("setUI/cdkNode/cdkText: error", s.Do("show setUI"));
+            s.Do("set setUI/cdkNode/cdkInputfield cdk12345678", "call setUI CDKSureClick");
+            Assert.Contains("setUI/cdkNode/cdkText: 激活码无效", s.Do("show setUI"));
         }
     }
 

@@ -177,7 +177,8 @@ public class ShelfTests
         using (Session s = new Session(dir))
         {
             Assert.True(s.Active("funcUI/jiujibtn"));
-            s.Do("call funcUI AddJiuJJinClick", "call popBox BtnClickEvent 0");
+            Assert.DoesNotContain("numText", s.Do("call funcUI AddJiuJJinClick", "show popBox"));
+            s.Do("call popBox BtnClickEvent 0");
             Assert.Equal("10000", Session.Money);
             Assert.Equal(1, Session.Data.GetJiuJijinCount());
             Assert.False(s.Active("funcUI/jiujibtn"));
@@ -231,7 +232,7 @@ public class ShelfTests
     {
         using (Session s = new Session())
         {
-            s.Do("call funcUI ClickFunc 5", "call setUI SetCDKISShow false");
+            s.Do("call funcUI ClickFunc 5");
             Assert.False(s.Active("setUI/cdkNode"));
             s.Do("call funcUI EditNameClick", "set inputUI/plane/inputNode/InputField cdkxl", "call inputUI BtnClickEvent 1");
             Assert.False(s.Active("inputUI"));

@@ -141,7 +141,7 @@ public class WarehouseTests
             s.Do("call funcUI CangKuClick", "call goodsmanagerUI AddCKSpace");
             Assert.Contains("扩充仓库空间550 | 仓库空间:800 → 1350", s.Do("show popBox/plane/des"));
             s.Do("call popBox NumClickEvent 5000");
-            Assert.Contains("popBox/numText: 1000", s.Do("show popBox"));
+            Assert.Contains("popBox/numNode/numText: 1000", s.Do("show popBox"));
             s.Do("call popBox BtnClickEvent 0");
             Assert.Equal(1800, Session.Data.GetCKSpace());
             Assert.Equal((52025 - 16000).ToString(), Session.Money);
