@@ -262,10 +262,6 @@ public class FuncUI : MonoBehaviour, IUIManager
 
             AdsManager.Instance.PlayAds(palysdinfo,GameUAPP_Event.playads_editname);
 
-            // The rename count is added as soon as the ad is requested, before the callback
-            // reports whether it played.
-            Game.GameDataManager.ChengJiuM.AddEditNameCount();
-
             return 1;
         }
 
@@ -281,6 +277,7 @@ public class FuncUI : MonoBehaviour, IUIManager
             // Only a completed ad applies the stored name and closes both the confirm box and the
             // input box. Any other ad state leaves both open.
             Game.GameDataManager.EditPersonName(tempEditName);
+            Game.GameDataManager.ChengJiuM.AddEditNameCount();
 
             Game.Instance.PopBox.Hide();
             Game.Instance.InputUI.Hide();

@@ -39,7 +39,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
     /////////////限制功能//////////////
     public bool IsCanSignIn()
     {
-        int day = Game.Instance.NetWorkTime.GetCurrentTime().Day;
+        int day = (int)(Game.Instance.NetWorkTime.GetCurrentTime().Date.Ticks / TimeSpan.TicksPerDay);
         if (day == persioninfo.signinday)
         {
             //今天签到过了
@@ -84,7 +84,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
     {
         if (b)
         {
-            int day = Game.Instance.NetWorkTime.GetCurrentTime().Day;
+            int day = (int)(Game.Instance.NetWorkTime.GetCurrentTime().Date.Ticks / TimeSpan.TicksPerDay);
             persioninfo.signinday = day;
         }
         else
@@ -748,7 +748,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
     }
     public bool IsEnoughMoney(BigInteger value)
     {
-        return value < persioninfo.money;
+        return value <= persioninfo.money;
     }
     public void XiaJiaGoods(HuoJiaInfo info)
     {
@@ -1417,7 +1417,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
 		
 		string checkStr = string.Format("<tail  time=\"{0}\"/>", hash);
 		string lastStr = string.Format("{0}\n{1}\n</solvabex>", infostr, checkStr);
-		string xmlstr = string.Format(lastStr, hash);
+		string xmlstr = lastStr;
 
 
         string miwen = StrHadle.EncryptDES(xmlstr, key);

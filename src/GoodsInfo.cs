@@ -499,9 +499,8 @@ public class GoodsInfo : CellDataInfo
         long cost = 1000 + unLockLvl * 1000;
         if(3 <= persongLvl)
         {
-            // Above level 3 the cost grows by a factor of 50001, so a level-2 unlock costing 3000
-            // becomes 150,003,000.
-            cost = cost + cost * 50000;
+            // From level 3 on, 50000 is added, so a level-2 unlock costing 3000 becomes 53000.
+            cost = cost + 50000;
         }
         return cost;
     }

@@ -183,7 +183,7 @@ public class NetWorkTime : MonoBehaviour
     {
 
         string savedTime = PlayerPrefs.GetString("SavedAfterDayTime", "11/30/2018 00:00:00 AM");
-        DateTime lasttime = Convert.ToDateTime(savedTime);
+        DateTime lasttime = Convert.ToDateTime(savedTime, CultureInfo.InvariantCulture);
         int nRet = DateTime.Compare(GetDay(0), lasttime.Date);
         if (nRet < 0)
         {

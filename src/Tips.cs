@@ -7,7 +7,7 @@ public static class Tips
     public static string GetTips()
     {
 
-        Random.InitState(System.DateTime.Now.Second);
+        Random.InitState((int)System.DateTime.Now.Ticks);
         int tipsi = Random.Range(0, size);
         Debug.Log("GetTips = "+tipsi);
         return tipsArr[tipsi];

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -13,6 +14,17 @@ public class GameTests
             Assert.Contains("loadui/processText: 100%", s.Do("wait 11", "show loadui"));
             Assert.Contains("funcUI/top/totalMoney: 金钱:52,025", s.Do("call loadui GoToGame", "show funcUI/top"));
             Assert.True(Session.Data.GetGoodsInfo(GoodsSmallType.GoodsSmallType_90).IsOpen);
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+            try
+            {
+                Game.Instance.NetWorkTime.CompareGameTime();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 
@@ -47,10 +59,15 @@ public class GameTests
     [Fact]
     public void SaveLoadsOnNextStartAndChangedSaveIsRefused()
     {
-        string dir = Session.Saved(s => s.StockFirstShelf());
+        string dir = Session.Saved(s =>
+        {
+            s.StockFirstShelf();
+            s.Do("call funcUI EditNameClick", "set inputUI/plane/inputNode/InputField 超市{0}", "call inputUI BtnClickEvent 0", "call popBox BtnClickEvent 0");
+        });
         using (Session s = new Session(dir))
         {
             Assert.True(Session.Data.GetHuoJiaInfo(GoodsBigType.GoodsBigType_0).IsOpen);
+            Assert.Equal("超市{0}", Session.Data.PersonalName);
             Assert.Contains("金钱:51,", s.Do("show funcUI/top/totalMoney"));
             s.Do("quit");
         }

@@ -46,6 +46,14 @@ public class WarehouseTests
             Assert.Equal("50025", Session.Money);
             Assert.Contains("解锁香皂", s.Do("show logTextUI"));
         }
+        string dir = Session.Saved();
+        SaveFile.Edit(dir, "lvl", 3);
+        using (Session s = new Session(dir))
+        {
+            s.Do("call funcUI CangKuClick", "call " + Session.Goods(4) + " ClickEvent -1");
+            Assert.True(Goods(4).IsOpen);
+            Assert.Equal("25", Session.Money);
+        }
     }
 
     [Fact]
