@@ -13,31 +13,31 @@ public class ChengJiuInfo : CellDataInfo
     {
         // The personal-level achievements fill this name template with the string for enum value
         // plus one, so the ordering of these enum members matters.
-        if ((int)global::ChengJiuType.ChengJiuType_PersonalLvl_1 <= (int)ChengJiuType && (int)ChengJiuType <= (int)global::ChengJiuType.ChengJiuType_PersonalLvl_13)
+        if (ChengJiuType.ChengJiuType_PersonalLvl_1 <= ChengJiuType && ChengJiuType <= ChengJiuType.ChengJiuType_PersonalLvl_13)
         {
             return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), LgManager.GetPersonalLvlStr2((int)ChengJiuType + 1));
         }
-        else if ((int)global::ChengJiuType.ChengJiuType_playads_0 <= (int)ChengJiuType && (int)ChengJiuType <= (int)global::ChengJiuType.ChengJiuType_playads_6)
+        else if (ChengJiuType.ChengJiuType_playads_0 <= ChengJiuType && ChengJiuType <= ChengJiuType.ChengJiuType_playads_6)
         {
             return LgManager.GetChenhgJiuName(ChengJiuType);
         }
-        else if ((int)global::ChengJiuType.ChengJiuType_sw_0 <= (int)ChengJiuType && (int)ChengJiuType <= (int)global::ChengJiuType.ChengJiuType_sw_4)
+        else if (ChengJiuType.ChengJiuType_sw_0 <= ChengJiuType && ChengJiuType <= ChengJiuType.ChengJiuType_sw_4)
         {
             // These name templates take the offset inside the group, so sw_0 gets 0 and sw_3 gets
             // 3.
-            return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), (int)ChengJiuType - (int)global::ChengJiuType.ChengJiuType_sw_0);
+            return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), ChengJiuType - ChengJiuType.ChengJiuType_sw_0);
         }
-        else if ((int)global::ChengJiuType.ChengJiuType_editname_0 <= (int)ChengJiuType && (int)ChengJiuType <= (int)global::ChengJiuType.ChengJiuType_editname_2)
+        else if (ChengJiuType.ChengJiuType_editname_0 <= ChengJiuType && ChengJiuType <= ChengJiuType.ChengJiuType_editname_2)
         {
-            return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), (int)ChengJiuType - (int)global::ChengJiuType.ChengJiuType_editname_0);
+            return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), ChengJiuType - ChengJiuType.ChengJiuType_editname_0);
         }
-        else if ((int)global::ChengJiuType.ChengJiuType_jiujijin_0 <= (int)ChengJiuType && (int)ChengJiuType <= (int)global::ChengJiuType.ChengJiuType_jiujijin_2)
+        else if (ChengJiuType.ChengJiuType_jiujijin_0 <= ChengJiuType && ChengJiuType <= ChengJiuType.ChengJiuType_jiujijin_2)
         {
-            return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), (int)ChengJiuType - (int)global::ChengJiuType.ChengJiuType_jiujijin_0);
+            return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), ChengJiuType - ChengJiuType.ChengJiuType_jiujijin_0);
         }
-        else if ((int)global::ChengJiuType.ChengJiuType_ouyu_0 <= (int)ChengJiuType && (int)ChengJiuType <= (int)global::ChengJiuType.ChengJiuType_ouyu_2)
+        else if (ChengJiuType.ChengJiuType_ouyu_0 <= ChengJiuType && ChengJiuType <= ChengJiuType.ChengJiuType_ouyu_2)
         {
-            return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), (int)ChengJiuType - (int)global::ChengJiuType.ChengJiuType_ouyu_0);
+            return string.Format(LgManager.GetChenhgJiuName(ChengJiuType), ChengJiuType - ChengJiuType.ChengJiuType_ouyu_0);
         }
         // Any type outside the listed ranges gets the plain name with no formatting.
         return LgManager.GetChenhgJiuName(ChengJiuType);
@@ -50,7 +50,7 @@ public class ChengJiuInfo : CellDataInfo
         long cur = 0;
         long max = 100;
         GetCurValue(ref cur, ref max);
-        if ((int)global::ChengJiuType.ChengJiuType_PersonalLvl_1 <= (int)ChengJiuType && (int)ChengJiuType <= (int)global::ChengJiuType.ChengJiuType_PersonalLvl_13)
+        if (ChengJiuType.ChengJiuType_PersonalLvl_1 <= ChengJiuType && ChengJiuType <= ChengJiuType.ChengJiuType_PersonalLvl_13)
         {
             return string.Format(LgManager.GetChenhgJiuDes(ChengJiuType), LgManager.GetPersonalLvlStr2((int)ChengJiuType + 1));
         }
@@ -126,8 +126,7 @@ public class ChengJiuInfo : CellDataInfo
 
     public RewardInfo GetRewardInfo()
     {
-        RewardInfo rewardinfo;
-        rewardinfo = new RewardInfo();
+        RewardInfo rewardinfo = new RewardInfo();
         // Any type without its own case below gets 10000 money.
         rewardinfo.rewardvalue = 10000;
         rewardinfo.type = RewardType.RewardType_money;

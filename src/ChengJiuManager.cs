@@ -79,7 +79,7 @@ public class ChengJiuManager : IGameManager
             {
                 continue;
             }
-            bool isfinish = item.CheckUpdate();
+            item.CheckUpdate();
         }
     }
 

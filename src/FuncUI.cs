@@ -254,11 +254,8 @@ public class FuncUI : MonoBehaviour, IUIManager
         if (0 ==type)
         {
 
-            PalyAdsInfo palysdinfo;
-            {
-                palysdinfo = new PalyAdsInfo();
-                palysdinfo.palyAdsCallBack = PlayAdsCallBack;
-            }
+            PalyAdsInfo palysdinfo = new PalyAdsInfo();
+            palysdinfo.palyAdsCallBack = PlayAdsCallBack;
 
             AdsManager.Instance.PlayAds(palysdinfo,GameUAPP_Event.playads_editname);
 
@@ -380,11 +377,8 @@ public class FuncUI : MonoBehaviour, IUIManager
     {
         if (0 == type)
         {
-            PalyAdsInfo palysdinfo;
-            {
-                palysdinfo = new PalyAdsInfo();
-                palysdinfo.palyAdsCallBack = UpGradePlayAdsCallBack;
-            }
+            PalyAdsInfo palysdinfo = new PalyAdsInfo();
+            palysdinfo.palyAdsCallBack = UpGradePlayAdsCallBack;
 
             AdsManager.Instance.PlayAds(palysdinfo,GameUAPP_Event.playads_monthend);
 
@@ -733,11 +727,8 @@ public class FuncUI : MonoBehaviour, IUIManager
     {
         if (0 == type)
         {// 广告升级
-            PalyAdsInfo palysdinfo;
-            {
-                palysdinfo = new PalyAdsInfo();
-                palysdinfo.palyAdsCallBack = YiJianPlayAdsCallBack;
-            }
+            PalyAdsInfo palysdinfo = new PalyAdsInfo();
+            palysdinfo.palyAdsCallBack = YiJianPlayAdsCallBack;
 
             AdsManager.Instance.PlayAds(palysdinfo, GameUAPP_Event.playads_monthend);
         }
@@ -861,11 +852,8 @@ public class FuncUI : MonoBehaviour, IUIManager
     {
         if (0 == type)
         {
-            PalyAdsInfo palysdinfo;
-            {
-                palysdinfo = new PalyAdsInfo();
-                palysdinfo.palyAdsCallBack = JiuJiJinPlayAdsCallBack;
-            }
+            PalyAdsInfo palysdinfo = new PalyAdsInfo();
+            palysdinfo.palyAdsCallBack = JiuJiJinPlayAdsCallBack;
 
             AdsManager.Instance.PlayAds(palysdinfo, GameUAPP_Event.playads_monthend);
 
@@ -912,11 +900,8 @@ public class FuncUI : MonoBehaviour, IUIManager
     {
         if (0 == type)
         {
-            PalyAdsInfo palysdinfo;
-            {
-                palysdinfo = new PalyAdsInfo();
-                palysdinfo.palyAdsCallBack = DoubleJiaSuPlayAdsCallBack;
-            }
+            PalyAdsInfo palysdinfo = new PalyAdsInfo();
+            palysdinfo.palyAdsCallBack = DoubleJiaSuPlayAdsCallBack;
 
             AdsManager.Instance.PlayAds(palysdinfo, GameUAPP_Event.playads_monthend);
             return 1;

@@ -195,8 +195,7 @@ public class Game : MonoBehaviour
     /// </summary>
     public void SetBGMState(bool b)
     {
-        bool isplay = b;
-		if(isplay)
+		if(b)
 		{
 			PlayerPrefs.SetInt("bgm",1);
 			if(bgmSource.isPlaying)

@@ -13,9 +13,7 @@ public static class GameData
     //获取声音状态
     public static int GetSoundState()
     {
-        int soundSate = 1;
-        soundSate = PlayerPrefs.GetInt(GetSoundKey(),1);
-        return soundSate;
+        return PlayerPrefs.GetInt(GetSoundKey(),1);
     }
 
 
@@ -30,9 +28,7 @@ public static class GameData
     //返回玩家当前使用的头像ID
      public static int GetCurIconId()
     {
-        int iconId = 0;
-        iconId = PlayerPrefs.GetInt(GetCurIconIdKey(),0);
-        return iconId;
+        return PlayerPrefs.GetInt(GetCurIconIdKey(),0);
     }
 
      //设置玩家当前使用的头像ID
@@ -50,8 +46,7 @@ public static class GameData
     // 获取状态
     public static int GetBgCellIsUnLock(int iconId)
     {
-        int state = 0;
-        state = PlayerPrefs.GetInt(GetIconKey(iconId),0);
+        int state = PlayerPrefs.GetInt(GetIconKey(iconId),0);
         if(iconId == 0 || iconId == 1)
         {
             state = 1;

@@ -112,7 +112,7 @@ public class HuoJiaInfo : CellDataInfo
     public override void UpdateEvent(float dt) 
     {
         UpdateUpGradeEvent(dt);
-        UpdateSellEvent(dt); ;
+        UpdateSellEvent(dt);
     }
 
     //升级结束处理
@@ -270,7 +270,7 @@ public class HuoJiaInfo : CellDataInfo
         randpre = Mathf.Max(0, randpre);
         // Diamond-buff seconds count on top of the normal rate. For example, with 30 buff seconds
         // this frame, kltime 120 and randpre 0.5, this adds 30*120/60*2*0.5 = 60 units.
-        float mcyspeed = (float)linshizstime * kltime/60*2 * randpre;
+        float mcyspeed = linshizstime * kltime/60*2 * randpre;
         leijisellnum = leijisellnum + onespernum * randpre * resultTime +mcyspeed;
 
         // Only whole units are sold. The fraction carries over in leijisellnum so slow shelves
@@ -858,8 +858,8 @@ public class ProduceInfo : CellDataInfo {
             }
 
             // The multiply by n happens in BigInteger so many cycles cannot overflow a long.
-            BigInteger mym = (BigInteger)resultmoney;
-            mym *= (BigInteger)n;
+            BigInteger mym = resultmoney;
+            mym *= n;
             Game.GameDataManager.AddMoney(mym);
         }
     }
@@ -1031,7 +1031,7 @@ public class ProduceInfo : CellDataInfo {
 
         // The CD never falls below a third of c0. For example, type 0 has c0 10, so the floor is
         // 3.
-        int k2 = (int)(c0 / 3);
+        int k2 = c0 / 3;
         //等级小于5
         if(templvl <= 4)
         {

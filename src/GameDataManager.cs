@@ -297,7 +297,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
         int num = targetInfoList.Count;
         nowLevel = Mathf.Min(num - 1, nowLevel);
 
-        int costrate = (int)(16 + nowLevel * 3);
+        int costrate = 16 + nowLevel * 3;
         // The result is rounded down to a multiple of 100, with a minimum of 1000. For example, at
         // level 0: 20000 / 16 = 1250, which rounds to 1200.
         BigInteger cost = targetInfoList[nowLevel].needMoney / costrate/100*100;
@@ -839,19 +839,18 @@ public class GameDataManager : MonoBehaviour,IGameManager
     }
     public void SWJiangChange(int v)
     {
-		int c = v;
 		string str = string.Empty;
-		if (c < 0)
+		if (v < 0)
 		{
-			str = string.Format(LgManager.GetLgById(174), c);
+			str = string.Format(LgManager.GetLgById(174), v);
 			Game.Instance.LogTextUI.Show(str, LogType.LogType_error);
 		}
 		else
 		{
-			str = string.Format(LgManager.GetLgById(134), c);
+			str = string.Format(LgManager.GetLgById(134), v);
 			Game.Instance.LogTextUI.Show(str, LogType.LogType_good);
 		}
-		Game.GameDataManager.AddShengWang(c);
+		Game.GameDataManager.AddShengWang(v);
     }
     /// <summary>
     /// 个人等级
@@ -972,7 +971,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
         // lookups rely on the index matching the type.
         for (GoodsSmallType type = GoodsSmallType.GoodsSmallType_0; type < GoodsSmallType.GoodsSmallType_count; ++type)
         {
-            GoodsInfo info = new GoodsInfo((GoodsSmallType)type);
+            GoodsInfo info = new GoodsInfo(type);
             if ((int)type < 4)
             {
                 info.IsOpen = true;
@@ -1417,10 +1416,9 @@ public class GameDataManager : MonoBehaviour,IGameManager
 		
 		string checkStr = string.Format("<tail  time=\"{0}\"/>", hash);
 		string lastStr = string.Format("{0}\n{1}\n</solvabex>", infostr, checkStr);
-		string xmlstr = lastStr;
 
 
-        string miwen = StrHadle.EncryptDES(xmlstr, key);
+        string miwen = StrHadle.EncryptDES(lastStr, key);
 
         int len = miwen.Length;
 
@@ -1517,7 +1515,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
             WordFilter.filter(PersonalName, out repalceStr, 2, false, false, "*");
             PersonalName = repalceStr;
 
-            PersonLvl = (PersonalLvl)int.Parse(xn.Attributes["lvl"].Value); ;
+            PersonLvl = (PersonalLvl)int.Parse(xn.Attributes["lvl"].Value);
             persioninfo.money = new BigInteger(xn.Attributes["money"].Value, 10);
             PersonShengWang = int.Parse(xn.Attributes["sw"].Value);
 			persioninfo.swProtected = int.Parse(xn.Attributes["swp"].Value);
@@ -1625,7 +1623,7 @@ public class GameDataManager : MonoBehaviour,IGameManager
         goodsInfoList.Clear();
         for (GoodsSmallType type = GoodsSmallType.GoodsSmallType_0; type < GoodsSmallType.GoodsSmallType_count; ++type)
         {
-            GoodsInfo info = new GoodsInfo((GoodsSmallType)type);
+            GoodsInfo info = new GoodsInfo(type);
             goodsInfoList.Add(info);
         }
         XmlNodeList nodelist = elm.ChildNodes;
@@ -1675,8 +1673,6 @@ public class GameDataManager : MonoBehaviour,IGameManager
 
     private string SaveFileHeader()
 	{
-		DateTime d1 = DateTime.Now;
-
 		// The protected pairs are checked before writing. A mismatch raises the pirate level, and
 		// that level is then saved in "ispirate".
 		if (false == GlobaleData.DataIsCorrect(PersonShengWang, ref persioninfo.swProtected, 0))

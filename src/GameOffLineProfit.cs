@@ -41,8 +41,7 @@ public class GameOffLineProfit : GameEvent
     {
         if (type == 0)
         {
-            PalyAdsInfo adsinfo;
-			adsinfo = new PalyAdsInfo();
+            PalyAdsInfo adsinfo = new PalyAdsInfo();
             adsinfo.palyAdsCallBack = PlayAdsCallBack;
             AdsManager.Instance.PlayAds(adsinfo, GameUAPP_Event.playads_monthend);
 

@@ -135,8 +135,7 @@ public class ADSProfit : GameEvent
     {
         if (type == 0)
         {
-           PalyAdsInfo adsinfo;
-            adsinfo = new PalyAdsInfo();
+           PalyAdsInfo adsinfo = new PalyAdsInfo();
             adsinfo.palyAdsCallBack = PlayAdsCallBack;
             AdsManager.Instance.PlayAds(adsinfo, GameUAPP_Event.playads_randomevent);
 

@@ -67,11 +67,10 @@ public class GoodsInfo : CellDataInfo
         return  Mathf.Max(0,jh_time);
     }
 
-    //接收货physical(kc.装箱)
+    //接收货物(kc.装箱)
     public void HJtoKC(long num)
     {
-        long transnum = KCNum + num;
-        KCNum = transnum;
+        KCNum += num;
     }
 
     /// <summary>
@@ -223,7 +222,6 @@ public class GoodsInfo : CellDataInfo
     public long GetSingleLiRun()
     {
         TempGoodsInfo info = LgManager.GetGoodsBaseInfo(GoodsSmallType);
-        int lvl = Level;
         // Profit grows linearly with level: a base profit of 5 gives 5 at level 1 and 15 at level
         // 3.
         int liran = info.lirun + info.lirun * (Level -1);

@@ -817,7 +817,7 @@ public class GoodsManagerUI : MonoBehaviour, IUIManager
                 }
                 if (0 < goodsInfo.KCNum)
                 {
-                    cellDataList.Add((CellDataInfo)goodsInfo);
+                    cellDataList.Add(goodsInfo);
                 }
             }
         }
