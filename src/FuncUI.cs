@@ -461,10 +461,10 @@ public class FuncUI : MonoBehaviour, IUIManager
                 // type is only needed as the ref argument. The returned cost is what is shown on
                 // the button.
                 int type = 0;
-                long MyRate  = info.GetUpGradeCostInfo(ref type);
-                sjbtnTime.text = GlobaleData.MoneySplit(MyRate.ToString());
+                long cost = info.GetUpGradeCostInfo(ref type);
+                sjbtnTime.text = GlobaleData.MoneySplit(cost.ToString());
 
-                if (Game.GameDataManager.IsEnoughMoney(MyRate))
+                if (Game.GameDataManager.IsEnoughMoney(cost))
                 {
                     GlobaleData.SetBtnState(sjbtn, true);
                     GlobaleData.SetTextState(sjbtnTime, BtnState.BtnState_n);
@@ -530,12 +530,12 @@ public class FuncUI : MonoBehaviour, IUIManager
             Text unlockTitle = unlockbtn.transform.Find("Text").GetComponent<Text>();
             Text unlockMoney = unlockbtn.transform.Find("money").GetComponent<Text>();
 
-            long MyRate = info.GetUnLockMoney();
+            long cost = info.GetUnLockMoney();
 
             unlockTitle.text = string.Format(LgManager.GetLgById(11), info.GetName());
-            unlockMoney.text = GlobaleData.MoneySplit(MyRate.ToString());
+            unlockMoney.text = GlobaleData.MoneySplit(cost.ToString());
             
-            if (Game.GameDataManager.IsEnoughMoney(MyRate))
+            if (Game.GameDataManager.IsEnoughMoney(cost))
             {
                 GlobaleData.SetBtnState(unlockbtn, true);
                 GlobaleData.SetTextState(unlockMoney, BtnState.BtnState_n);
@@ -589,11 +589,11 @@ public class FuncUI : MonoBehaviour, IUIManager
         }
 
 
-        long MyRate = dateinfo.GetUpGradeCostInfo(ref type);
-        if (Game.GameDataManager.IsEnoughMoney(MyRate))
+        long cost = dateinfo.GetUpGradeCostInfo(ref type);
+        if (Game.GameDataManager.IsEnoughMoney(cost))
         {
          
-            BigInteger2.BigInteger updateInteger = new BigInteger2.BigInteger(MyRate);
+            BigInteger2.BigInteger updateInteger = new BigInteger2.BigInteger(cost);
 
             // The upgrade only starts when DeductMoney reports success. The display is refreshed
             // in both cases.

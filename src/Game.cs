@@ -186,8 +186,8 @@ public class Game : MonoBehaviour
 
     public bool IsPlayBGM()
     {
-        int test = PlayerPrefs.GetInt("bgm",1);
-        return test == 1;
+        int bgm = PlayerPrefs.GetInt("bgm",1);
+        return bgm == 1;
     }
     /// <summary>
     /// Writes the "bgm" preference before touching the source. An already playing track is not

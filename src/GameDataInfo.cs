@@ -841,12 +841,12 @@ public class ProduceInfo : CellDataInfo {
         {
             long money = GetProfitMoney_int(Lvl);
             float swpropt = Game.GameDataManager.GetSWAddProfitRate();
-            long mmm = (long)(money * swpropt);
+            long swMoney = (long)(money * swpropt);
 
             int zspropt = Game.GameDataManager.GetZhuanShiBuffRate();
-            long mmm2 = money * zspropt;
+            long zsMoney = money * zspropt;
 
-            long resultmoney = money + mmm + mmm2;
+            long resultmoney = money + swMoney + zsMoney;
             // Idle time without ads scales the profit by probability/100, and probability is 0
             // here.
             if (Game.GameDataManager.IsGuaJiData && !Game.GameDataManager.IsAdsGuaJi())

@@ -972,12 +972,12 @@ public class GameDataManager : MonoBehaviour,IGameManager
         for (GoodsSmallType type = GoodsSmallType.GoodsSmallType_0; type < GoodsSmallType.GoodsSmallType_count; ++type)
         {
             GoodsInfo info = new GoodsInfo(type);
-            if ((int)type < 4)
+            if (type < GoodsSmallType.GoodsSmallType_4)
             {
                 info.IsOpen = true;
                 info.KCNum = 40;
             }
-            else if (52 <= (int)type && (int)type < 55)
+            else if (GoodsSmallType.GoodsSmallType_52 <= type && type < GoodsSmallType.GoodsSmallType_55)
             {
                 info.IsOpen = true;
                 info.KCNum = 40;
@@ -1488,18 +1488,18 @@ public class GameDataManager : MonoBehaviour,IGameManager
             string dataSerr = miwenjiemi.Substring(0, miwenjiemi.Length - offset);
 
             MD5 md5 = MD5.Create();
-            string ta = StrHadle.GetMD5Hash(md5, dataSerr);
+            string hash = StrHadle.GetMD5Hash(md5, dataSerr);
 
             XmlDocument docetest = new XmlDocument();
             docetest.LoadXml(miwenjiemi);
             XmlNode tailnode = docetest.SelectSingleNode("solvabex").LastChild;
-            string tm = tailnode.Attributes["time"].Value;
+            string savedHash = tailnode.Attributes["time"].Value;
             // If the hash does not match, loading stops before any field is applied. The target
             // list, achievements and events are already re-initialised at this point, but the
             // player data is left as it was.
-            if (tm.Equals(ta))
+            if (savedHash.Equals(hash))
             {
-                Debug.Log("存档合法 code = " + tm);
+                Debug.Log("存档合法 code = " + savedHash);
             }
             else
             {
