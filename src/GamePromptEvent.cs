@@ -31,9 +31,9 @@ public class ADSProfit : GameEvent
 {
     int showCount = 0;
 
-    BigInteger v1 = (BigInteger)0;
-    BigInteger v2 = (BigInteger)2;
-    BigInteger vrand = (BigInteger)0;
+    BigInteger v1 = 0;
+    BigInteger v2 = 2;
+    BigInteger vrand = 0;
 
     float looptime = 45f;
 
@@ -98,11 +98,11 @@ public class ADSProfit : GameEvent
         {
             money = mminID;
         }
-        v1 = money/(BigInteger)mrand1;
-        v2= money/(BigInteger)mrand2;
+        v1 = money/mrand1;
+        v2= money/mrand2;
         // Range(int, int) excludes its upper bound, so the divisor is never mrand1 itself. When
         // mrand1 equals mrand2 the call returns that value.
-        vrand = money/(BigInteger)UnityEngine.Random.Range(mrand2, mrand1);
+        vrand = money/UnityEngine.Random.Range(mrand2, mrand1);
 
 
         int knum1 = 0;
@@ -113,7 +113,6 @@ public class ADSProfit : GameEvent
         int[] arr = new int[]{6, 7, 8, 9, 10,11,12};
         
         int ran = UnityEngine.Random.Range(0,arr.Length);
-        int ts = (int)UnityEngine.Time.deltaTime;
 
         PopBoxInfo info = new PopBoxInfo(string.Empty);
         info.title = string.Empty;                  
