@@ -213,8 +213,8 @@ public class ChengJiuManager : IGameManager
             }
         }
 
-        string fileChength = string.Format("<chengjiulist playads=\"{0}\" editname=\"{1}\" shanghuo=\"{2}\" ouyukaka=\"{3}\" abnormalads=\"{4}\"> \n{5}\n</chengjiulist>\n", palyads, editname, shanghuoCount, ouyukakaCount, abnormalPlayAds, saveStr);
-        return fileChength;
+        string chengjiuListStr = string.Format("<chengjiulist playads=\"{0}\" editname=\"{1}\" shanghuo=\"{2}\" ouyukaka=\"{3}\" abnormalads=\"{4}\"> \n{5}\n</chengjiulist>\n", palyads, editname, shanghuoCount, ouyukakaCount, abnormalPlayAds, saveStr);
+        return chengjiuListStr;
     }
 
     string SaveFileHeader()

@@ -17,8 +17,8 @@ public class GameEventManager : IGameManager
 
         // Every event list starts with the ad-reward offer, first due after 60 seconds; it is
         // never marked done, so it keeps recurring.
-        ADSProfit preference = new ADSProfit(60.0f);
-        gameEventList.Add(preference);
+        ADSProfit adsProfit = new ADSProfit(60.0f);
+        gameEventList.Add(adsProfit);
      
     }
 

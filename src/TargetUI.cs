@@ -29,8 +29,8 @@ public class TargetUI : MonoBehaviour,IUIManager
         
         lvltext.text = info.GetTargetName();
         string contextstr = string.Format(LgManager.GetLgById(87),1, GlobaleData.MoneySplit(info.needMoney.ToString()));
-        string schoolstr = string.Format(LgManager.GetLgById(88), 2, info.needsw);
-        contextstr += string.Format("\n{0}",schoolstr);
+        string swstr = string.Format(LgManager.GetLgById(88), 2, info.needsw);
+        contextstr += string.Format("\n{0}",swstr);
 
         // This must run before the optional lines below, because they continue from the index it
         // returns.
@@ -50,8 +50,8 @@ public class TargetUI : MonoBehaviour,IUIManager
         // Zero or negative counts add no line and do not advance the numbering.
         if(0 < info.ckSPace)
         {
-            string speshceckspace = string.Format(LgManager.GetLgById(106), index, info.ckSPace);
-            contextstr += string.Format("\n{0}", speshceckspace);
+            string ckspacestr = string.Format(LgManager.GetLgById(106), index, info.ckSPace);
+            contextstr += string.Format("\n{0}", ckspacestr);
             index++;
         }
 
